@@ -13,7 +13,7 @@ public class AuditUserQueryRule : BusinessRule
 
     public AuditUserQueryRule(ILoggerFactory loggerFactory)
     {
-        _logger = loggerFactory.CreateLogger<ApplicationRoleQueryRule>();
+        _logger = loggerFactory.CreateLogger<AuditUserQueryRule>();
 
         Priority = 0;
     }

@@ -92,7 +92,7 @@ public class ApplicationUserApiService : ApiService<ApplicationUser, CaldeVex.Se
             var roles = response.Item.UserRoles.Select(x => x.RoleStorageKey.ToString()).ToArray();
 
             queryBuilder = new QueryBuilder();
-            queryBuilder.IsInSet("Id", roles);
+            queryBuilder.IsInSet("RoleId", roles);
 
             var responseRoleClaims = await _repositoryApplicationRoleClaim.QueryAsync(queryBuilder.Build());
             response.Item.RoleClaims = _mapper.Map<List<CaldeVex.Security.Api.ApplicationRoleClaimDto>>(responseRoleClaims.List);

@@ -1,0 +1,5 @@
+namespace CaldeVex.Security.Api;
+
+public interface IApplicationUserTokenApiService : IApiService<ApplicationUserTokenDto>
+{
+}

@@ -1,0 +1,9 @@
+namespace CaldeVex.Security.EntityFrameworkCore;
+
+using System.ComponentModel.DataAnnotations;
+
+public class AuditUser : IDomainObject<AuditUser>
+{
+    [Key]
+    public long Key { get; set; }
+}
