@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 public class ServiceQueryFilter
 {
     public List<string> Properties { get; set; } = new();
-    public List<string> Values { get; set; } = new();
+    public List<string> Values { get; set; }
 }
 
 public class ServiceQueryRequest
