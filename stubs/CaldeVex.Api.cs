@@ -144,7 +144,6 @@ public interface IDomainObject<T>
 
 public class DomainQueryBeforeProcess<T>
 {
-    public T DomainObject { get; set; }
     public ServiceQueryRequest Query { get; set; }
 }
 

@@ -32,7 +32,6 @@ public class AuditUserQueryRule : BusinessRule
             DomainQueryBeforeProcess<AuditUser> dqp = context.Object as DomainQueryBeforeProcess<AuditUser>;
             if (dqp != null)
             {
-                var domainObject = dqp.DomainObject;
                 if (dqp.Query == null || dqp.Query.Filters == null)
                 {
                     return Task.FromResult<IResponse>(response);

@@ -33,7 +33,6 @@ public class UserAndRoleStorageKeyQueryRule<TDomainObject> : BusinessRule
             DomainQueryBeforeProcess<TDomainObject> dqp = context.Object as DomainQueryBeforeProcess<TDomainObject>;
             if (dqp != null)
             {
-                var domainObject = dqp.DomainObject;
                 if (dqp.Query == null || dqp.Query.Filters == null)
                 {
                     return Task.FromResult<IResponse>(response);
